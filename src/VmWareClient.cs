@@ -1,0 +1,57 @@
+using Vestris.VMWareLib;
+using System.Security;
+
+
+namespace VmWareClient
+{
+    class VmWareClient
+    {
+        static void Main(string[] args)
+        {
+            VmWareClient test = new VmWareClient();
+            // Main runs only CreateDir; Start and Snapshot are reached from nowhere in this file.
+            test.CreateDir();
+        }
+
+        public void Start()
+        {
+            VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
+            vmWareHost.ConnectToVMWareVIServer("203.0.113.38", "testuser", "<PASSWORD>");
+            VMWareVirtualMachine guest = vmWareHost.Open(@"[Storage1-vmhost01] vmguest01_1/vmguest01.vmx");
+            guest.PowerOn();
+            guest.PowerOff();
+        }
+
+        private void Snapshot()
+        {
+            VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
+            vmWareHost.ConnectToVMWareVIServer("192.168.1.39", "root", "<PASSWORD>");
+            VMWareVirtualMachine myVM = vmWareHost.Open("[datastore1] Vista_EN.vmx");
+            myVM.PowerOn();
+            // Guest login follows PowerOn because it needs a running guest.
+            myVM.Login("Tester", "<PASSWORD>");
+            string currentGuestPath = @"base";
+            myVM.Snapshots.CreateSnapshot(currentGuestPath, "Clean");
+            // The lookup name must match the snapshot name passed through currentGuestPath above;
+            // renaming one without the other breaks this lookup.
+            VMWareSnapshot snapshotBase1 = myVM.Snapshots.GetNamedSnapshot("base");
+
+            snapshotBase1.RevertToSnapshot();
+            myVM.PowerOff();
+        }
+
+        private void CreateDir()
+        {
+            // The using block disposes the host even if powering on or off throws.
+            using (VMWareVirtualHost vmWareHost = new VMWareVirtualHost())
+            {
+                vmWareHost.ConnectToVMWareVIServer("203.0.113.38", "testuser", "<PASSWORD>");
+                VMWareVirtualMachine myVM = vmWareHost.Open(@"[Storage1-vmhost01] vmguest01_1/vmguest01.vmx");
+                myVM.PowerOn(300);
+
+                myVM.PowerOff();
+            }
+        }
+        
+    }
+}
