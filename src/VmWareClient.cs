@@ -6,6 +6,9 @@ namespace VmWareClient
 {
     class VmWareClient
     {
+        // VMWARE_SERVER, when set, is the server each job connects to in place of the address in the code.
+        static readonly string vmWareServer = System.Environment.GetEnvironmentVariable("VMWARE_SERVER");
+
         static void Main(string[] args)
         {
             VmWareClient test = new VmWareClient();
@@ -16,7 +19,7 @@ namespace VmWareClient
         public void Start()
         {
             VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
-            vmWareHost.ConnectToVMWareVIServer("203.0.113.38", "testuser", "<PASSWORD>");
+            vmWareHost.ConnectToVMWareVIServer(vmWareServer ?? "203.0.113.38", "testuser", "<PASSWORD>");
             VMWareVirtualMachine guest = vmWareHost.Open(@"[Storage1-vmhost01] vmguest01_1/vmguest01.vmx");
             guest.PowerOn();
             guest.PowerOff();
@@ -25,7 +28,7 @@ namespace VmWareClient
         private void Snapshot()
         {
             VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
-            vmWareHost.ConnectToVMWareVIServer("192.168.1.39", "root", "<PASSWORD>");
+            vmWareHost.ConnectToVMWareVIServer(vmWareServer ?? "192.168.1.39", "root", "<PASSWORD>");
             VMWareVirtualMachine myVM = vmWareHost.Open("[datastore1] Vista_EN.vmx");
             myVM.PowerOn();
             // Guest login follows PowerOn because it needs a running guest.
@@ -45,7 +48,7 @@ namespace VmWareClient
             // The using block disposes the host even if powering on or off throws.
             using (VMWareVirtualHost vmWareHost = new VMWareVirtualHost())
             {
-                vmWareHost.ConnectToVMWareVIServer("203.0.113.38", "testuser", "<PASSWORD>");
+                vmWareHost.ConnectToVMWareVIServer(vmWareServer ?? "203.0.113.38", "testuser", "<PASSWORD>");
                 VMWareVirtualMachine myVM = vmWareHost.Open(@"[Storage1-vmhost01] vmguest01_1/vmguest01.vmx");
                 myVM.PowerOn(300);
 
