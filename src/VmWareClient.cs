@@ -12,8 +12,20 @@ namespace VmWareClient
         static void Main(string[] args)
         {
             VmWareClient test = new VmWareClient();
-            // Main runs only CreateDir; Start and Snapshot are reached from nowhere in this file.
-            test.CreateDir();
+            // The first argument picks the job: start, snapshot, or else CreateDir.
+            string job = args.Length > 0 ? args[0] : "";
+            if (job == "start")
+            {
+                test.Start();
+            }
+            else if (job == "snapshot")
+            {
+                test.Snapshot();
+            }
+            else
+            {
+                test.CreateDir();
+            }
         }
 
         public void Start()
