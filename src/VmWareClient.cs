@@ -31,6 +31,7 @@ namespace VmWareClient
         public void Start()
         {
             VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
+            using VMWareVirtualHost host = vmWareHost;
             vmWareHost.ConnectToVMWareVIServer(vmWareServer ?? "203.0.113.38", "testuser", "<PASSWORD>");
             VMWareVirtualMachine guest = vmWareHost.Open(@"[Storage1-vmhost01] vmguest01_1/vmguest01.vmx");
             guest.PowerOn();
@@ -40,6 +41,7 @@ namespace VmWareClient
         private void Snapshot()
         {
             VMWareVirtualHost vmWareHost = new VMWareVirtualHost();
+            using VMWareVirtualHost host = vmWareHost;
             vmWareHost.ConnectToVMWareVIServer(vmWareServer ?? "192.168.1.39", "root", "<PASSWORD>");
             VMWareVirtualMachine myVM = vmWareHost.Open("[datastore1] Vista_EN.vmx");
             myVM.PowerOn();
