@@ -47,9 +47,9 @@ namespace VmWareClient
             myVM.PowerOn();
             // Guest login follows PowerOn because it needs a running guest.
             myVM.Login("Tester", "<PASSWORD>");
-            string currentGuestPath = @"base";
-            myVM.Snapshots.CreateSnapshot(currentGuestPath, "Clean");
-            // The lookup name must match the snapshot name passed through currentGuestPath above;
+            string snapshotName = @"base";
+            myVM.Snapshots.CreateSnapshot(snapshotName, "Clean");
+            // The lookup name must match the snapshot name passed through snapshotName above;
             // renaming one without the other breaks this lookup.
             VMWareSnapshot snapshotBase1 = myVM.Snapshots.GetNamedSnapshot("base");
 
