@@ -51,9 +51,9 @@ namespace VmWareClient
             myVM.Snapshots.CreateSnapshot(snapshotName, "Clean");
             // The lookup name must match the snapshot name passed through snapshotName above;
             // renaming one without the other breaks this lookup.
-            VMWareSnapshot snapshotBase1 = myVM.Snapshots.GetNamedSnapshot("base");
+            VMWareSnapshot snapshotBase = myVM.Snapshots.GetNamedSnapshot("base");
 
-            snapshotBase1.RevertToSnapshot();
+            snapshotBase.RevertToSnapshot();
             myVM.PowerOff();
         }
 
