@@ -11,20 +11,20 @@ namespace VmWareClient
 
         static void Main(string[] args)
         {
-            VmWareClient test = new VmWareClient();
+            VmWareClient client = new VmWareClient();
             // The first argument picks the job: start, snapshot, or else CreateDir.
             string job = args.Length > 0 ? args[0] : "";
             if (job == "start")
             {
-                test.Start();
+                client.Start();
             }
             else if (job == "snapshot")
             {
-                test.Snapshot();
+                client.Snapshot();
             }
             else
             {
-                test.CreateDir();
+                client.CreateDir();
             }
         }
 
